@@ -9,10 +9,10 @@ public class SoundMuter : MonoBehaviour {
 	
 	void  Update (){
 		// Sound 0 means on and 1 means muted; any other value leaves the volume as it is.
-		if(GameController.sound == 0) {
+		if(main_menu.sound == 0) {
 			AudioListener.volume = 1.0f;
 		}
-		else if(GameController.sound == 1) {
+		else if(main_menu.sound == 1) {
 			AudioListener.volume = 0;
 		}
 	}
