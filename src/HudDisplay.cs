@@ -731,11 +731,10 @@ public class HudDisplay : MonoBehaviour {
 		if(z_anim.z_health>0) {
 			speed=z_anim.speed;
 			z_anim.speed=0.001f;
-			// A hit sound plays on half of the hits, picked from four clips. zombie_hit4 can't be
-			// chosen because the Range upper bound is exclusive.
+			// A hit sound plays on half of the hits, picked from five clips.
 			int rand_z_int=Random.Range(0,2);
 			if(rand_z_int==0) {
-				int rand_z_hit=Random.Range(0,4);
+				int rand_z_hit=Random.Range(0,5);
 				if(rand_z_hit==0)z_hit=zombie_hit;
 				else if(rand_z_hit==1)z_hit=zombie_hit1;
 				else if(rand_z_hit==2)z_hit=zombie_hit2;

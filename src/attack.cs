@@ -18,7 +18,7 @@ public class attack : MonoBehaviour {
 	public int z_health;
 	public bool die;
 
-	public static bool attacked;
+	public bool attacked;
 
 	public HudDisplay hud;
 
@@ -138,7 +138,7 @@ public	void Update () {
 		attack_side = 0;
 
 		transform.LookAt(player.transform.position);
-		transform.Translate(Vector3.forward * Time.deltaTime*speed,Space.World);
+		transform.Translate(Vector3.forward * Time.deltaTime*speed,Space.Self);
 	
 			if (state == "hit")
 			{		z_animator.SetInteger("control",2);
@@ -152,8 +152,7 @@ public	void Update () {
 				state = "init" ;
 			}
 
-				// attacked is static and shared by all zombies, so the last zombie updated in a
-				// frame decides it for every ClawHand.
+				// attacked belongs to this zombie; its own ClawHands read it.
 				attacked = false;
 		}
 	
@@ -275,8 +274,7 @@ public void set_attack()
 		// Decrements the live zombie count before the death sound finishes, so a new spawn is not
 		// held up.
 		zombie_init.t_zombie--;
-		// Waits for zombie_die's length even when zombie_die1 was played.
-		yield return new WaitForSeconds (zombie_die.length);
+		yield return new WaitForSeconds (z_die_sound.length);
 
 		maincam.GetComponent<AudioSource>().PlayOneShot(zombie_fall);
 
