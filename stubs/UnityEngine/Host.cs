@@ -60,10 +60,10 @@ namespace UnityEngine {
 			foreach (var b in behaviours().Where(b => b.started)) if (live(b)) call(b, "Update");
 			foreach (var r in routines.ToList()) {
 				if (r.owner.dead) routines.Remove(r);
-				else if (r.frame < frame && time + 1e-9 >= r.at) resume(r);
+				else if (r.frame < frame && time + 1e-5 >= r.at) resume(r);
 			}
 			triggers();
-			foreach (var d in doomed.ToList()) if (time + 1e-9 >= d.Value) kill(d.Key);
+			foreach (var d in doomed.ToList()) if (time + 1e-5 >= d.Value) kill(d.Key);
 			if (next_level >= 0) { load(next_level); next_level = -1; }
 			touches.Clear(); mouse = false; keys.Clear();
 		}
