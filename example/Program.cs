@@ -104,6 +104,8 @@ static class Program {
 			Console.WriteLine("  text: " + t.text);
 		foreach(var t in shown.Select(g => g.GetComponent<GUITexture>()).Where(t => t != null && t.enabled))
 			Console.WriteLine("  image: " + t.name + " (" + t.texture?.name + ")" + (t.color.a != 1 ? " alpha " + t.color.a : ""));
+		foreach(var r in shown.Select(g => g.GetComponent<SpriteRenderer>()).Where(r => r != null))
+			Console.WriteLine($"  sprite: {r.name} ({r.sprite.name}) at x {r.transform.position.x:F1}");
 		var heard = AudioListener.volume == 0 ? "muted" : string.Join(", ", Host.heard.Select(c => c.name));
 		Console.WriteLine("  sound: " + heard);
 		Host.heard.Clear();

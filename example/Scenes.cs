@@ -66,6 +66,7 @@ public static class Scenes {
 		var cam = camera(0, 1, -10);
 		GameObject button (string name, float x) {
 			var b = obj(name, null, x, 1, -5);
+			b.AddComponent<SpriteRenderer>().sprite = sprite(name, 100);
 			col(b, 0.5f);
 			b.AddComponent<main_menu>();
 			return b;
@@ -90,6 +91,7 @@ public static class Scenes {
 		var pages = obj("help_obj");
 		var click = clip("click", 0.2f);
 		var back = obj("back");
+		back.AddComponent<SpriteRenderer>().sprite = sprite("back", 100);
 		col(back, 0.5f);
 		back.AddComponent<main_menu>();
 		back.SetActive(false);
