@@ -90,7 +90,7 @@ namespace UnityEngine {
 	// 100 pixels a unit.
 	public class SpriteRenderer : Component {
 		public Sprite sprite;
-		public Bounds bounds => new Bounds { center = transform.position, size = new Vector3(sprite.rect.width / 100, sprite.rect.height / 100, 0) };
+		public Bounds bounds => new Bounds { size = new Vector3(sprite.rect.width / 100, sprite.rect.height / 100, 0) };
 	}
 
 	public class Light : Behaviour {
@@ -107,7 +107,6 @@ namespace UnityEngine {
 		public void SetFloat(string name, float value) => all[name] = value;
 		public void SetInteger(string name, int value) => all[name] = value;
 		public float GetFloat(string name) => all.GetValueOrDefault(name);
-		public int GetInteger(string name) => (int)all.GetValueOrDefault(name);
 	}
 
 	// Art is silent: a clip has a name and a length.
