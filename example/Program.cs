@@ -8,7 +8,6 @@ using UnityEngine;
 static class Program {
 
 	static void Main () {
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.register();
 		Host.use_prefs("prefs.txt");
@@ -33,9 +32,9 @@ static class Program {
 		return w.Length > i && float.TryParse(w[i], out var f) ? f : fallback;
 	}
 
-	static void frames (float seconds) {
-		for(int i=0; i<Math.Max(1, (int)Math.Round(seconds / 0.02f)); i++)
-			Host.step();
+	// Frames of 1/50 s, at least one.
+	static int count (float seconds) {
+		return Math.Max(1, (int)Math.Round(seconds / 0.02f));
 	}
 
 	static GameObject shown (string name) {
@@ -52,13 +51,14 @@ static class Program {
 		var g = w.Length > 1 ? shown(w[1]) : null;
 		switch(w[0]) {
 		case "wait":
-			frames(number(w, 1, 0));
+			for(int i=0; i<count(number(w, 1, 0)); i++)
+				Host.step();
 			return null;
 		case "touch":
 			var image = g?.GetComponent<GUITexture>();
 			if(image == null)
 				return "no HUD image named " + (w.Length > 1 ? w[1] : "");
-			for(int i=0; i<Math.Max(1, (int)Math.Round(number(w, 2, 0) / 0.02f)); i++) {
+			for(int i=0; i<count(number(w, 2, 0)); i++) {
 				Host.touches.Add(new Touch { phase = i == 0 ? TouchPhase.Began : TouchPhase.Stationary, position = centre(image) });
 				Host.step();
 			}
