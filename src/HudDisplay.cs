@@ -60,7 +60,6 @@ public class HudDisplay : MonoBehaviour {
 	Animator fps_anim_ar;
 	public Light m_light;
 	bool reload_flag;
-	attack z_anim;
 	[System.NonSerialized]
 	public static int score;
 	[System.NonSerialized]
@@ -724,12 +723,12 @@ public class HudDisplay : MonoBehaviour {
 	//좀비에게 총 쏘기 
 	public IEnumerator call_hit(GameObject zombie,string part_name) {
 		float speed=0;
-		z_anim=(attack)zombie.GetComponent(typeof(attack));
+		attack z_anim=(attack)zombie.GetComponent(typeof(attack));
 		// This is skipped if the zombie is already dead, so only a live zombie takes damage. Speed
-		// is frozen during the 0.18 s hit reaction and then restored; a dead zombie gets its speed
-		// set back to 0 at the end.
+		// is frozen during the 0.18 s hit reaction and then set back to the zombie's walking speed;
+		// a dead zombie gets its speed set back to 0 at the end.
 		if(z_anim.z_health>0) {
-			speed=z_anim.speed;
+			speed=z_anim.speed_reset;
 			z_anim.speed=0.001f;
 			// A hit sound plays on half of the hits, picked from five clips.
 			int rand_z_int=Random.Range(0,2);
@@ -783,7 +782,7 @@ public class HudDisplay : MonoBehaviour {
 
 	//게임 일시정지 
 	void OnApplicationPause(bool pauseStatus) {
-		if(gameend==false) {
+		if(pauseStatus&&gameend==false) {
 			// A near-zero timeScale (not 0) halts play while the pause menu is shown. The high
 			// score is saved here because a paused mobile app may be killed without
 			// OnApplicationQuit.
@@ -793,6 +792,7 @@ public class HudDisplay : MonoBehaviour {
 				PlayerPrefs.SetInt("h_score",score);
 				main_menu.h_score=score;
 			}
+			PlayerPrefs.Save();
 			if(gun_type==1)
 				fps_h.SetActive(false);
 			else

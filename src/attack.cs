@@ -286,8 +286,9 @@ public void set_attack()
 	
 	void OnTriggerEnter (Collider other)
 	{
-		// laser_flag makes a laser count only once before the object is destroyed.
-		if (other.tag == "laser" && laser_flag)
+		// laser_flag makes a laser count only once before the object is destroyed; a dying zombie
+		// was counted by DieSequence.
+		if (other.tag == "laser" && laser_flag && !die)
 		{
 			HudDisplay.score += 10;
 

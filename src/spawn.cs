@@ -280,7 +280,7 @@ public class spawn : MonoBehaviour {
 	{
 		if (zombie_init.level >= 1 && zombie_init.level <= 5)
 			return (Random.Range (25, 35));
-		else if (zombie_init.level > 10 && zombie_init.level <= 15)
+		else if (zombie_init.level > 5 && zombie_init.level <= 15)
 			return (Random.Range (35, 45));
 		else if (zombie_init.level > 15 && zombie_init.level <= 25)
 			return (Random.Range (45, 55));

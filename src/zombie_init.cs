@@ -30,6 +30,7 @@ public class zombie_init : MonoBehaviour {
 
 	void  Start (){
 		level = 1;
+		t_zombie = 0;
 		// Starting at 85 means the first wave spawns about 5 seconds in, once rtime passes 90.
 		rtime =85;
 		z_start = false;
@@ -86,7 +87,7 @@ public class zombie_init : MonoBehaviour {
 		else ZombieCount = Random.Range(15,20);
 		
 		
-		t_zombie = ZombieCount; 
+		t_zombie += ZombieCount; 
 		
 	
 			if(level != 1)

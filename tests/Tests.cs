@@ -173,6 +173,22 @@ public class Tests {
 	}
 
 	[Fact]
+	public void each_zombie_walks_on_at_its_own_speed_after_its_hit_reaction () {
+		game();
+		equip(2, 0);
+		var a = zombie(71, 140);
+		var b = zombie(71, 116);
+		frames(2.1f);
+		// The AR hits a, then b twice, each within the reaction to the hit before.
+		hold("fire");
+		find("player").transform.Rotate(0, 180, 0);
+		hold("fire", 0.34f);
+		frames(0.2f);
+		Assert.Equal(a.speed_reset, a.speed);
+		Assert.Equal(b.speed_reset, b.speed);
+	}
+
+	[Fact]
 	public void empty_magazines_reload_and_the_ar_falls_back_to_the_pistol () {
 		game();
 		hold("fire", 2.7f);
@@ -251,6 +267,15 @@ public class Tests {
 		Assert.Contains(Host.objects, g => g.name == "poof");
 		Assert.Contains("poof", heard);
 		Assert.DoesNotContain(Host.objects, g => g.name == "laser");
+		// A zombie shot dead while clawing is counted once, though its hand still meets the shot.
+		var b = zombie(71, 128.9f);
+		zombie_init.t_zombie = 1;
+		frames(0.4f);
+		b.z_health = 0;
+		Host.step();
+		hold("fire");
+		Assert.Equal(20, HudDisplay.score);
+		Assert.Equal(0, zombie_init.t_zombie);
 	}
 
 	[Fact]
