@@ -115,8 +115,8 @@ public class HudDisplay : MonoBehaviour {
 		p_health=200;
 		p_health_int=200;
 		p_health_chk=p_health;
-		fps_h=GameObject.Find("/player/Main Camera/FPS_Hand_P") as GameObject;
-		fps_ar=GameObject.Find("/player/Main Camera/FPS_Hand_AR") as GameObject;
+		fps_h=GameObject.Find("/player/Main Camera/FPS_Hand_P");
+		fps_ar=GameObject.Find("/player/Main Camera/FPS_Hand_AR");
 		maincam=GameObject.Find("/player/Main Camera").GetComponent<Camera>();
 		maincam_listener=(AudioListener)maincam.GetComponent(typeof(AudioListener));
 		m_light=GameObject.Find("/player/Main Camera/m_light").GetComponent<Light>();

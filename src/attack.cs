@@ -188,7 +188,7 @@ IEnumerator Approach()
 		
   yield return new WaitForSeconds(2);
 
-	z_animator.SetFloat("init_state",init_state*1.0f);
+	z_animator.SetFloat("init_state",init_state);
 
 
 	state = "init" ;
@@ -222,7 +222,7 @@ public void set_attack()
 			else if (state == "init")
 				z_animator.SetInteger("control",3);
 
-			z_animator.SetFloat("attack",1.0f*AttackChoice);
+			z_animator.SetFloat("attack",AttackChoice);
 
 			state = "attack";
 
@@ -269,7 +269,7 @@ public void set_attack()
 	
 			state = "die";
 
-			z_animator.SetFloat("die",rand*1.0f);
+			z_animator.SetFloat("die",rand);
 
 		// Decrements the live zombie count before the death sound finishes, so a new spawn is not
 		// held up.
