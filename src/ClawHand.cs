@@ -37,11 +37,9 @@ void Start () {
 		// stretching across the screen.
 		claw.transform.localScale = new Vector3(0,0,0);
 		
-		int z = 1;
-		
 		Vector3 pos = claw.transform.position;
 		
-		pos.z = z;
+		pos.z = 1;
 		
 		claw.transform.position = pos;
 
@@ -53,14 +51,12 @@ void Start () {
 		// px.
 		claw_W = ScreenWidth * 0.23f;
 		
-		float w = claw_W;
 		Rect pos1 = claw.pixelInset;
-		pos1.width = w;
+		pos1.width = claw_W;
 		claw.pixelInset = pos1;
 		
-		float h = claw_W;
 		Rect pos2 = claw.pixelInset;
-		pos2.height = h;
+		pos2.height = claw_W;
 		claw.pixelInset = pos2;
 
 

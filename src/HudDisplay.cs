@@ -357,7 +357,7 @@ public class HudDisplay : MonoBehaviour {
 			// dealing raycast damage, and has no muzzle flash or fire animation. Every
 			// gun_ar_no!=14 check below keeps that path apart.
 			if(gun_ar_no==14) {
-				GameObject laser_b=Instantiate(laser_bullet,laser_point.transform.position,laser_point.transform.rotation) as GameObject;
+				Instantiate(laser_bullet,laser_point.transform.position,laser_point.transform.rotation);
 			}
 			if(Physics.Raycast(ray,out hit)) {
 				if(hit.collider.tag=="zombie"&&gun_ar_no!=14) {

@@ -292,8 +292,6 @@ public void set_attack()
 		{
 			HudDisplay.score += 10;
 
-			Quaternion quat = Quaternion.FromToRotation(Vector3.up,transform.position);
-			
 			laser_flag = false;
 			
 
