@@ -26,9 +26,7 @@ public class laser : MonoBehaviour {
 		
 		if(other.tag == "zombie"){
 				
-			if(other.tag == "zombie"){
-				maincam.GetComponent<AudioSource>().PlayOneShot(poof_sound);
-			}
+			maincam.GetComponent<AudioSource>().PlayOneShot(poof_sound);
 				
 			Destroy (gameObject);
 		}
